@@ -1,13 +1,13 @@
 namespace JsonConfigEditor
 {
    /// <summary>
-   /// Splits paths on backslash only, joining with a single backslash in FullPath.
+   /// Splits paths on either separator, joining with the platform's separator in FullPath.
    /// </summary>
    public class FilePath
    {
       public string Path { get; private set; }
       public string Name { get; private set; }
-      public string FullPath { get { return Path + '\\' + Name; } }
+      public string FullPath { get { return Path + System.IO.Path.DirectorySeparatorChar + Name; } }
 
       public FilePath( string path, string name )
       {
@@ -16,11 +16,11 @@ namespace JsonConfigEditor
       }
 
       /// <summary>
-      /// fullPath must contain a backslash; otherwise LastIndexOf returns -1 and Substring throws.
+      /// fullPath must contain a separator; otherwise LastIndexOfAny returns -1 and Substring throws.
       /// </summary>
       public FilePath( string fullPath )
       {
-         Path = fullPath.Substring( 0, fullPath.LastIndexOf( '\\' ) );
+         Path = fullPath.Substring( 0, fullPath.LastIndexOfAny( new[] { '\\', '/' } ) );
          Name = fullPath.Substring( Path.Length + 1 );
       }
    }

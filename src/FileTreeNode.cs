@@ -11,7 +11,7 @@ namespace JsonConfigEditor
 		public Boolean IsFile { get; private set; }
 
 		public FileTreeNode(String fileName, Boolean isFile)
-			: base(fileName.Substring(fileName.LastIndexOf('\\') + 1))
+			: base(fileName.Substring(fileName.LastIndexOfAny(new[] { '\\', '/' }) + 1))
 		{
 			RenamePath(fileName);
 			IsFile = isFile;
@@ -22,7 +22,7 @@ namespace JsonConfigEditor
 
         public void RenamePath(String fileName)
 		{
-			Int32 pos = fileName.LastIndexOf('\\');
+			Int32 pos = fileName.LastIndexOfAny(new[] { '\\', '/' });
 
 			FullObjectPath = fileName;
 			Path = fileName.Substring(0, pos);

@@ -4,7 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using JsonConfigEditor.Plugins;
-using Car;
+using static JsonConfigEditor.Car;
 using System.Windows.Forms;
 
 namespace JsonConfigEditor
