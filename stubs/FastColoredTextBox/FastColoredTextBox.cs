@@ -204,6 +204,8 @@ namespace FastColoredTextBoxNS
         private void ShiftSelectedLines(Func<string, string> shift)
         {
             Place start = PlaceOf(box.SelectionStart), end = PlaceOf(box.SelectionStart + box.SelectionLength);
+            if (end.iChar == 0 && end.iLine > start.iLine)
+                end.iLine--;
             string[] lines = box.Text.Split('\n');
             for (int i = start.iLine; i <= end.iLine; i++)
                 lines[i] = shift(lines[i]);
