@@ -17,8 +17,8 @@ namespace JsonConfigEditor
 
 		static Form mainForm;
 		static String NewVersion = "0.0.0.0";
-		static String remoteUri = "https://downloads.example/jsonconfigeditor/jc_editor_setup.msi";
-		static String versionUri = "https://downloads.example/jsonconfigeditor/version";
+		static String remoteUri = (System.Configuration.ConfigurationManager.AppSettings["UpdateUri"] ?? "https://downloads.example/jsonconfigeditor/") + "jc_editor_setup.msi";
+		static String versionUri = (System.Configuration.ConfigurationManager.AppSettings["UpdateUri"] ?? "https://downloads.example/jsonconfigeditor/") + "version";
 		static String runPath = "";
 		static Boolean error = false;
 
