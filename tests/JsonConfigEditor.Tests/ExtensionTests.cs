@@ -58,6 +58,10 @@ namespace JsonConfigEditor.Tests
             Ui.Run(() =>
             {
                 MainForm main = ProgramTests.MainWindow();
+                // The check MainForm_Shown started must end first: Updater's results share static fields.
+                Ui.Pump(() => Car.Glob.Status.Items[1].Text != "Проверка обновления");
+                DateTime settled = DateTime.Now.AddSeconds(1);
+                Ui.Pump(() => DateTime.Now > settled);
                 Assert.Equal("http://127.0.0.1:8766/jsonconfigeditor/", System.Configuration.ConfigurationManager.AppSettings["UpdateUri"]);
                 int checkedCount = 0, errors = 0;
                 EventHandler onChecked = (s, e) => checkedCount++, onError = (s, e) => errors++;
