@@ -43,6 +43,10 @@ namespace JsonConfigEditor
             // Updater.Update is first called there, after that assignment.
             Updater.UpdateChecked += Updater_UpdateChecked;
             Updater.UpdateError += Updater_UpdateError;
+
+            // Mono raises no MdiChildActivate when the last child closes, so a child removed from the
+            // MDI client updates the buttons too.
+            Controls.OfType<MdiClient>().First().ControlRemoved += MainForm_MdiChildActivate;
         }
 
         private readonly Font tagFont = new Font("Helvetica", 8, FontStyle.Bold);

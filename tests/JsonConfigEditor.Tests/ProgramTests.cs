@@ -147,7 +147,7 @@ namespace JsonConfigEditor.Tests
                 box.Selection = new FastColoredTextBoxNS.Range(box, 6, 2, 6, 2);
                 Application.DoEvents();
                 Assert.Equal("port : 80", main.structTree.SelectedNode.Text);
-                form.jsonTreeNodeSelected(form.JsonNode.Nodes[0].JValue());
+                form.jsonTreeNodeSelected(((JSONTreeNode)form.JsonNode.Nodes[0]).JValue);
                 Assert.Equal("\"h\"", box.SelectedText);
                 CloseAll();
             });
@@ -261,12 +261,13 @@ namespace JsonConfigEditor.Tests
             {
                 ToolStripMenuItem cut = Ui.Get<ToolStripMenuItem>(MainWindow(), "cutMenuItem");
                 CloseAll();
-                Ui.Call(main, "ButtonsEnabledUpdate");
                 Assert.False(cut.Enabled);
                 Open("b.json");
                 Assert.True(cut.Enabled);
                 Assert.IsType<ToolStripTag>(cut.Tag);
                 CloseAll();
+                Assert.False(cut.Enabled);
+                Assert.False(Ui.Get<ToolStripMenuItem>(main, "saveMenuItem").Enabled);
             });
         }
 
@@ -381,14 +382,6 @@ namespace JsonConfigEditor.Tests
                 Assert.False(File.Exists(Path.Combine(dir, "settings.xml")));
                 Assert.Equal("x", (string)JSONValue.Load(Path.Combine(dir, "settings.json"))["work_space"]);
             });
-        }
-    }
-
-    static class NodeExtensions
-    {
-        public static JSONValue JValue(this TreeNode node)
-        {
-            return ((JSONTreeNode)node).JValue;
         }
     }
 }
