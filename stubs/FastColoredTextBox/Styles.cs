@@ -15,19 +15,17 @@ namespace FastColoredTextBoxNS
     public class TextStyle : Style
     {
         public Brush ForeBrush { get; private set; }
-        public Brush BackgroundBrush { get; private set; }
         public FontStyle FontStyle { get; private set; }
 
         public TextStyle(Brush foreBrush, Brush backgroundBrush, FontStyle fontStyle)
         {
             ForeBrush = foreBrush;
-            BackgroundBrush = backgroundBrush;
             FontStyle = fontStyle;
         }
     }
 
     /// <summary>
-    /// Colours the background of its range.
+    /// Marks its range in its brush's colour (as underlined text: Mono's RichTextBox draws no background).
     /// </summary>
     public class MarkerStyle : Style
     {
