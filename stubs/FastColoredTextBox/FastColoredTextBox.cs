@@ -344,6 +344,15 @@ namespace FastColoredTextBoxNS
         {
             if (!AutoCompleteBrackets)
                 return;
+            // A closing char typed just before the same char steps over it
+            int caret = box.SelectionStart;
+            for (int i = 1; i < AutoCompleteBracketsList.Length; i += 2)
+                if (AutoCompleteBracketsList[i] == e.KeyChar && box.SelectionLength == 0 && caret < box.TextLength && box.Text[caret] == e.KeyChar)
+                {
+                    box.Select(caret + 1, 0);
+                    e.Handled = true;
+                    return;
+                }
             for (int i = 0; i + 1 < AutoCompleteBracketsList.Length; i += 2)
                 if (AutoCompleteBracketsList[i] == e.KeyChar)
                 {

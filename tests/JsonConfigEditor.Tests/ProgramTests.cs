@@ -290,6 +290,12 @@ namespace JsonConfigEditor.Tests
                 Assert.False((bool)JSONValue.Load(Car.Glob.AppDataPath + @"\settings.json")["auto_complete_brackets"]);
                 Car.Glob.Set.AutoCompleteBrackets = true;
                 Assert.True(box.AutoCompleteBrackets);
+                // Typed closing chars step over the ones the pairs put there
+                box.Text = "";
+                Control input = box.Controls[0];
+                foreach (char c in "{\"k\": [1, 2]}")
+                    Ui.Call(input, "WndProc", Message.Create(input.Handle, 0x102, (IntPtr)c, IntPtr.Zero));
+                Assert.Equal("{\"k\": [1, 2]}", box.Text);
                 CloseAll();
             });
         }
