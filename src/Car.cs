@@ -111,7 +111,8 @@ namespace JsonConfigEditor {
             get {
                 if (instance == null) {
                     Monitor.Enter(s_lock);
-                    Interlocked.Exchange(ref instance, new Car());
+                    if (instance == null)
+                        Interlocked.Exchange(ref instance, new Car());
                     Monitor.Exit(s_lock);
                 }
                 return instance;

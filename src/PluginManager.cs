@@ -139,8 +139,7 @@ namespace JsonConfigEditor
       /// </summary>
       public TemplateForm GetForm( string filename )
       {
-         // A file name without an extension gives an empty string, and Substring(1) then throws.
-         var ext = Path.GetExtension( filename ).Substring( 1 );
+         var ext = Path.GetExtension( filename ).TrimStart( '.' );
          if( _masks.ContainsKey( ext ) )
             return LoadedPlugins[_masks[ext]].OpenFile( filename );
          return null;

@@ -64,7 +64,6 @@ namespace JsonConfigEditor
 			}
 			catch
 			{
-				if (UpdateError != null) UpdateError.Invoke(mainForm, new EventArgs());
 				error = true;
 				return false;
 			}
@@ -114,7 +113,7 @@ namespace JsonConfigEditor
 							Application.Exit();
 						}
 					}
-					else if (UpdateError != null) UpdateError.Invoke(mainForm, new EventArgs());
+					else error = true;
 				}
 			}
 			if (error)

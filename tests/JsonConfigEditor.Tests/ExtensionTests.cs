@@ -47,6 +47,7 @@ namespace JsonConfigEditor.Tests
                 Assert.EndsWith(": 3", item.DropDownItems[0].Text);
                 Assert.Equal(3, sets["TextPlugin"].ExportSettings()["opened"].Number);
                 Assert.Null(plugins.GetForm(Path.Combine(Ui.Root, "configs", "b.xml")));
+                Assert.Null(plugins.GetForm(Path.Combine(Ui.Root, "configs", "README")));
                 form.Close();
                 File.Delete(Path.Combine(Car.Glob.PluginsPath, "TextPlugin.dll"));
             });
@@ -85,6 +86,9 @@ namespace JsonConfigEditor.Tests
 
                 Ui.Pump(() => Updater.Update(main));
                 Ui.Pump(() => errors > 0);
+                settled = DateTime.Now.AddSeconds(1);
+                Ui.Pump(() => DateTime.Now > settled);
+                Assert.Equal(1, errors);
                 Assert.Equal(1, checkedCount);
                 Updater.UpdateChecked -= onChecked;
                 Updater.UpdateError -= onError;
