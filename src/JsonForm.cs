@@ -43,10 +43,10 @@ namespace JsonConfigEditor
             protected set
             {
                 
-                // Ignored until a file is opened, so a new unsaved file never shows '*'. The title
-                // changes only on a real change. The owner is cast to MainForm, so this form must
-                // be an MDI child of MainForm.
-                if (FileOpened && value != _Edited)
+                // Ignored while OpenFile loads a file; a new file, never loaded, has no Schema. The
+                // title changes only on a real change. The owner is cast to MainForm, so this form
+                // must be an MDI child of MainForm.
+                if ((FileOpened || Schema == null) && value != _Edited)
                 {
                     if (value)
                     {
@@ -139,10 +139,23 @@ namespace JsonConfigEditor
                         e.Cancel = true;
                         break;
                     case DialogResult.Yes:
-                        this.SaveFile();
+                        // A new file has no path yet; cancelling its save dialog keeps the window.
+                        if (!WasOpen)
+                        {
+                            SaveFileDialog saveFileDialog = new SaveFileDialog();
+                            saveFileDialog.InitialDirectory = File.Path;
+                            if (saveFileDialog.ShowDialog(this) == DialogResult.OK)
+                                this.SaveFileAs(saveFileDialog.FileName);
+                            else
+                                e.Cancel = true;
+                        }
+                        else
+                            this.SaveFile();
                         break;
                 }
             }
+            if (e.Cancel)
+                return;
             JsonNode.Remove();
             ((MainForm)MdiParent).EditedCheck();
             ((MainForm)MdiParent).UndoRedoCheck();
@@ -354,7 +367,7 @@ namespace JsonConfigEditor
             Parced = true;
 
             // Old error markers are cleared over the whole text before the new errors are marked.
-            Range a = new Range(jsonBox, 0, 0, jsonBox.Lines[jsonBox.LinesCount - 1].Length - 1, jsonBox.LinesCount - 1);
+            Range a = new Range(jsonBox, 0, 0, jsonBox.Lines[jsonBox.LinesCount - 1].Length, jsonBox.LinesCount - 1);
             a.ClearStyle(RedStyle);
 
             errorsGrid.Rows.Clear();
@@ -488,6 +501,9 @@ namespace JsonConfigEditor
 
         private void errorsGrid_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
         {
+            // A header has no row.
+            if (e.RowIndex < 0)
+                return;
             // The cast must match the int stored by AP_ParseCompleted.
             int row = (int)errorsGrid.Rows[e.RowIndex].Cells["jrow"].Value;
             jsonBox.Navigate(row);

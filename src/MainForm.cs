@@ -128,16 +128,16 @@ namespace JsonConfigEditor
                 instrumentsMenuItem.DropDownItems.RemoveAt(2);
             }
             // Both steps share one try. An exception from FilesTreeBuild, for example for a
-            // missing workspace folder, also skips RegisterPlugins, and the exception is not shown
-            // to the user.
+            // missing workspace folder, also skips RegisterPlugins, and its message is shown to
+            // the user.
             try
             {
                 FilesTreeBuild(Car.Glob.Set.WS.ConfigJsonPath);
                 Car.Glob.Plugins.RegisterPlugins(Car.Glob.Set.WS.Plugins, Car.Glob.Set.WS.PluginsSettings, instrumentsMenuItem);
             }
-            catch
+            catch (Exception ex)
             {
-
+                MessageBox.Show(this, ex.Message, "Ошибка смены воркспейса");
             }
         }
 
@@ -774,7 +774,7 @@ namespace JsonConfigEditor
                 case WatcherChangeTypes.Changed:
                     foreach (JsonForm f in MdiChildren.Where(c => c.GetType() == typeof(JsonForm)))
                     {
-                        if (f.File.Name == e.Name)
+                        if (f.File.FullPath == e.FullPath)
                         {
                             if (!f.CheckText())
                             {
@@ -797,7 +797,7 @@ namespace JsonConfigEditor
                 case WatcherChangeTypes.Deleted:
                     foreach (JsonForm f in MdiChildren.Where(c => c.GetType() == typeof(JsonForm)))
                     {
-                        if (f.File.Name == e.Name)
+                        if (f.File.FullPath == e.FullPath)
                         {
                             // The file is checked on disk again because it may already exist again
                             // when the event is handled, as when a program saves by deleting and
@@ -836,7 +836,7 @@ namespace JsonConfigEditor
             }
             foreach (JsonForm f in MdiChildren.Where(c => c.GetType() == typeof(JsonForm)))
             {
-                if (f.File.Name == e.OldName)
+                if (f.File.FullPath == e.OldFullPath)
                 {
                     if (MessageBox.Show(this, string.Format("Файл \r\n{0}\r\nбыл переименован.\r\nВы хотите оставить его открытым в редакторе? Если вы нажмете \"Нет\", файл будет переоткрыт с новым именем. Текущие изменения сохранены не будут.", e.OldFullPath), "Файл был изменен", MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == DialogResult.No)
                     {
@@ -953,7 +953,6 @@ namespace JsonConfigEditor
         /// </summary>
         public void UndoRedoCheck()
         {
-            // With no active child, undo and redo keep whatever state they last had.
             if (ActiveMdiChild != null)
             {
                 if (((ISaveableForm)ActiveMdiChild).CanUndo)
@@ -976,6 +975,13 @@ namespace JsonConfigEditor
                     redoMenuItem.Enabled = false;
                     redoStripButton.Enabled = false;
                 }
+            }
+            else
+            {
+                undoMenuItem.Enabled = false;
+                undoStripButton.Enabled = false;
+                redoMenuItem.Enabled = false;
+                redoStripButton.Enabled = false;
             }
         }
 

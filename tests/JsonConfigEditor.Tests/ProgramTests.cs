@@ -115,6 +115,14 @@ namespace JsonConfigEditor.Tests
                 Ui.Pump(() => tree.Nodes[0].Nodes.Cast<TreeNode>().Any(n => n.Text == "new.json"));
                 File.Delete(Path.Combine(Configs, "new.json"));
                 Ui.Pump(() => !tree.Nodes[0].Nodes.Cast<TreeNode>().Any(n => n.Text == "new.json"));
+
+                JsonForm inner = Open(Path.Combine("a", "inner.json"));
+                Ui.AnswerNextDialog(f => { f.DialogResult = DialogResult.Yes; return true; });
+                // One append raises one Changed event, so one prompt.
+                File.AppendAllText(Path.Combine(Configs, "a", "inner.json"), "[1]");
+                Ui.Pump(() => inner.JSON == "[][1]");
+                CloseAll();
+                File.WriteAllText(Path.Combine(Configs, "a", "inner.json"), "[]");
             });
         }
 
@@ -127,6 +135,7 @@ namespace JsonConfigEditor.Tests
                 DataGridView grid = Ui.Get<DataGridView>(bad, "errorsGrid");
                 Assert.Equal(3, grid.Rows.Count);
                 Assert.Equal(new object[] { 1, 2, 0 }, grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value).ToArray());
+                Ui.Call(bad, "errorsGrid_CellDoubleClick", grid, new DataGridViewCellEventArgs(0, -1));
                 JSONTreeNode node = (JSONTreeNode)main.structTree.Nodes[0];
                 Assert.Equal(new[] { "port : 70000", "extra : 1" }, node.Nodes.Cast<TreeNode>().Select(n => n.Text).ToArray());
 
@@ -163,6 +172,15 @@ namespace JsonConfigEditor.Tests
                 Assert.Equal("NewFile", form.Text);
                 Assert.False(form.WasOpen);
                 form.SetJText("{\"host\": \"n\"}");
+                Assert.True(form.Edited);
+                Ui.AnswerNextDialog(f =>
+                {
+                    Ui.AnswerNextDialog(d => { d.DialogResult = DialogResult.Cancel; return true; });
+                    f.DialogResult = DialogResult.Yes;
+                    return true;
+                });
+                form.Close();
+                Assert.Contains(form, main.MdiChildren);
                 string path = Path.Combine(Ui.Root, "saved-as.json");
                 form.SaveFileAs(path);
                 Assert.Equal("{\"host\": \"n\"}", File.ReadAllText(path));
@@ -262,11 +280,13 @@ namespace JsonConfigEditor.Tests
                 ToolStripMenuItem cut = Ui.Get<ToolStripMenuItem>(MainWindow(), "cutMenuItem");
                 CloseAll();
                 Assert.False(cut.Enabled);
-                Open("b.json");
+                Open("b.json").SetJText("{}");
                 Assert.True(cut.Enabled);
                 Assert.IsType<ToolStripTag>(cut.Tag);
+                Assert.True(Ui.Get<ToolStripMenuItem>(main, "undoMenuItem").Enabled);
                 CloseAll();
                 Assert.False(cut.Enabled);
+                Assert.False(Ui.Get<ToolStripMenuItem>(main, "undoMenuItem").Enabled);
                 Assert.False(Ui.Get<ToolStripMenuItem>(main, "saveMenuItem").Enabled);
             });
         }
@@ -328,7 +348,7 @@ namespace JsonConfigEditor.Tests
                 Ui.Call(main, "toolStripButton1_Click", null, null);
                 Assert.Equal(JSONValue.Parse("{\"srv\": {\"name\": \"srv::name\", \"description\": \"srv::description\", \"port\": 1}}").ToString(), form.JSON);
                 JsonForm locale = (JsonForm)main.MdiChildren.Last();
-                Assert.Equal("locale", locale.Text);
+                Assert.Equal("locale*", locale.Text);
                 Assert.Equal(JSONValue.Parse("{\"srv\": {\"name\": \"srv_name\", \"description\": \"srv_description\"}}").ToString(), locale.JSON);
                 CloseAll();
             });
