@@ -32,7 +32,7 @@ namespace JsonConfigEditor
 
         private bool _Edited;    //Параметр для хранения состояния сохранения файла
         private bool FileOpened;
-        private bool Parced;
+        private bool Parsed;
         public bool CanUndo { get { return jsonBox.UndoEnabled; } }
         public bool CanRedo { get { return jsonBox.RedoEnabled; } }
         public bool WasOpen { get; protected set; }
@@ -120,7 +120,7 @@ namespace JsonConfigEditor
         private void JsonForm_Enter(object sender, EventArgs e)
         {
             // Lets listeners rebuild their view for this window when it is activated again.
-            if (JSONChanged!=null&&Parced)
+            if (JSONChanged!=null&&Parsed)
                 JSONChanged(this, new EventArgs());
         }
 
@@ -292,9 +292,9 @@ namespace JsonConfigEditor
         private void jsonBox_TextChanged(object sender, FastColoredTextBoxNS.TextChangedEventArgs e)
         {
             // Every edit marks the file edited and invalidates the parsed tree until
-            // AP_ParseCompleted sets Parced again.
+            // AP_ParseCompleted sets Parsed again.
             Edited = true;
-            Parced = false;
+            Parsed = false;
             JSONTextChanged();
 
             // Folding markers and styles are rebuilt only over the changed range, not the whole
@@ -364,7 +364,7 @@ namespace JsonConfigEditor
                 this.MdiParent.UseWaitCursor = false;
             }
 
-            Parced = true;
+            Parsed = true;
 
             // Old error markers are cleared over the whole text before the new errors are marked.
             Range a = new Range(jsonBox, 0, 0, jsonBox.Lines[jsonBox.LinesCount - 1].Length, jsonBox.LinesCount - 1);
@@ -425,7 +425,6 @@ namespace JsonConfigEditor
         /// </summary>
         private void jsonBox_SelectionChanged(object sender, EventArgs e)
         {
-            var rowItem = Car.Glob.Status.Items["rowItem"];
             Place a = jsonBox.Selection.End;
             Car.Glob.Status.Items[4].Text = "Строка " + a.iLine.ToString();
             Car.Glob.Status.Items[5].Text = "Столбец " + a.iChar.ToString();
@@ -435,12 +434,11 @@ namespace JsonConfigEditor
                 pos += jsonBox.Lines[i].Length;
             }
             pos += a.iChar + a.iLine * 2;    //Абсолютная позиция выделенного символа
-            var s = jsonBox.PlaceToPosition(a);
             Car.Glob.Status.Items[6].Text = "Знак " + pos;
 
             // Tree positions come from the last parse, so they are used only while that parse
             // matches the text.
-            if (Parced)
+            if (Parsed)
             {
                 ((MainForm)MdiParent).structTree.SelectedNode = GetNode(JsonNode, jsonBox.PlaceToPosition(a));
             }

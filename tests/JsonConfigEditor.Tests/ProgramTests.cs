@@ -54,7 +54,7 @@ namespace JsonConfigEditor.Tests
         {
             Ui.Call(MainWindow(), "FileOpen", Path.Combine(Configs, name), false);
             JsonForm form = (JsonForm)main.MdiChildren.Last();
-            Ui.Pump(() => Ui.Get<bool>(form, "Parced"));
+            Ui.Pump(() => Ui.Get<bool>(form, "Parsed"));
             return form;
         }
 
@@ -344,7 +344,7 @@ namespace JsonConfigEditor.Tests
             {
                 JsonForm form = Open("b.json");
                 form.SetJText("{\"srv\": {\"name\": \"old\", \"port\": 1}}");
-                Ui.Pump(() => Ui.Get<bool>(form, "Parced"));
+                Ui.Pump(() => Ui.Get<bool>(form, "Parsed"));
                 Ui.Call(main, "toolStripButton1_Click", null, null);
                 Assert.Equal(JSONValue.Parse("{\"srv\": {\"name\": \"srv::name\", \"description\": \"srv::description\", \"port\": 1}}").ToString(), form.JSON);
                 JsonForm locale = (JsonForm)main.MdiChildren.Last();
