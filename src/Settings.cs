@@ -124,8 +124,6 @@ namespace JsonConfigEditor
 			if (settings.Obj.ContainsKey("localization")) Localization = (LocalizationEnum)Enum.Parse(typeof(LocalizationEnum), (String) settings["localization"]);
 			if (settings.Obj.ContainsKey("work_space")) WSpace = (String) settings["work_space"];
 			if (settings.Obj.ContainsKey("work_spaces")) WorkSpaces = WorkSpace.FromJson(settings["work_spaces"]);
-			if (settings.Obj.ContainsKey("first_start")) FirstStart = (Boolean) settings["first_start"];
-			if (settings.Obj.ContainsKey("first_start")) FirstStart = (Boolean) settings["first_start"];
 		}
 
 		public void ImportXmlSettings(XElement xel)
