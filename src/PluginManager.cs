@@ -29,24 +29,24 @@ namespace JsonConfigEditor
          {
             var asm = Assembly.LoadFile( file );
             Type[] types = asm.GetTypes();
-            Type packetType = types.FirstOrDefault( t => t.GetInterfaces().Contains( typeof( IPlugin ) ) );
-            if( packetType != default( Type ) )
+            Type pluginType = types.FirstOrDefault( t => t.GetInterfaces().Contains( typeof( IPlugin ) ) );
+            if( pluginType != default( Type ) )
             {
-               var obj = Activator.CreateInstance( packetType );
+               var obj = Activator.CreateInstance( pluginType );
                var plugin = ( obj as IPlugin );
-               var pplugName = plugin.GetFullName();
+               var pluginName = plugin.GetFullName();
                // For a duplicate full name the first loaded plugin is kept, but the duplicate's
                // masks can still register to that name.
-               if( !LoadedPlugins.ContainsKey( pplugName ) )
+               if( !LoadedPlugins.ContainsKey( pluginName ) )
                {
-                  LoadedPlugins.Add( pplugName, plugin );
+                  LoadedPlugins.Add( pluginName, plugin );
                }
                foreach( var mask in plugin.GetMasks() )
                {
                   // The first plugin to claim an extension mask wins; later claims are ignored.
                   if( !_masks.ContainsKey( mask ) )
                   {
-                     _masks.Add( mask, pplugName );
+                     _masks.Add( mask, pluginName );
                   }
                }
             }
