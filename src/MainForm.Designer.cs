@@ -82,7 +82,7 @@ namespace JsonConfigEditor
             this.pasteStripButton = new System.Windows.Forms.ToolStripButton();
             this.deleteStripButton = new System.Windows.Forms.ToolStripButton();
             this.toolStripSeparator3 = new System.Windows.Forms.ToolStripSeparator();
-            this.indendDecrStripButton = new System.Windows.Forms.ToolStripButton();
+            this.indentDecrStripButton = new System.Windows.Forms.ToolStripButton();
             this.indentIncrStripButton = new System.Windows.Forms.ToolStripButton();
             this.toolStripSeparator11 = new System.Windows.Forms.ToolStripSeparator();
             this.toolStripButton1 = new System.Windows.Forms.ToolStripButton();
@@ -476,7 +476,7 @@ namespace JsonConfigEditor
             this.pasteStripButton,
             this.deleteStripButton,
             this.toolStripSeparator3,
-            this.indendDecrStripButton,
+            this.indentDecrStripButton,
             this.indentIncrStripButton,
             this.toolStripSeparator11,
             this.toolStripButton1});
@@ -585,14 +585,14 @@ namespace JsonConfigEditor
             this.toolStripSeparator3.Name = "toolStripSeparator3";
             resources.ApplyResources(this.toolStripSeparator3, "toolStripSeparator3");
             // 
-            // indendDecrStripButton
+            // indentDecrStripButton
             // 
-            this.indendDecrStripButton.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.indendDecrStripButton.Image = global::JsonConfigEditor.Properties.Resources.indent_left;
-            resources.ApplyResources(this.indendDecrStripButton, "indendDecrStripButton");
-            this.indendDecrStripButton.Name = "indendDecrStripButton";
-            this.indendDecrStripButton.Tag = "{\"enabled\":\"JsonFormActive\"}";
-            this.indendDecrStripButton.Click += new System.EventHandler(this.IndentDecrease);
+            this.indentDecrStripButton.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
+            this.indentDecrStripButton.Image = global::JsonConfigEditor.Properties.Resources.indent_left;
+            resources.ApplyResources(this.indentDecrStripButton, "indentDecrStripButton");
+            this.indentDecrStripButton.Name = "indentDecrStripButton";
+            this.indentDecrStripButton.Tag = "{\"enabled\":\"JsonFormActive\"}";
+            this.indentDecrStripButton.Click += new System.EventHandler(this.IndentDecrease);
             // 
             // indentIncrStripButton
             // 
@@ -696,7 +696,7 @@ namespace JsonConfigEditor
         private System.Windows.Forms.ToolStripButton copyStripButton;
         private System.Windows.Forms.ToolStripButton pasteStripButton;
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator3;
-        private System.Windows.Forms.ToolStripButton indendDecrStripButton;
+        private System.Windows.Forms.ToolStripButton indentDecrStripButton;
         private System.Windows.Forms.ToolStripButton indentIncrStripButton;
         private System.Windows.Forms.ToolStripButton deleteStripButton;
         private System.Windows.Forms.ToolStripMenuItem fileMenuItem;
